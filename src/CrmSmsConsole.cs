@@ -427,7 +427,8 @@ namespace Microsoft.Crm.Sms
             int cmdId;
             Int32.TryParse(operationCommand, out cmdId);
 
-            if (cmdId > 0 && _SmsCommand != null)
+            // A record number needs the command kept from the last query or update.
+            if (cmdId > 0 && _SmsCommand == null)
             {
                 throw new InvalidOperationException(strings.Sms_OperationCommandError);
             }

@@ -131,6 +131,8 @@ namespace Microsoft.Crm.Sms
             // same command text, so it resolves the item itself.
             QuerySmsCommand query = new QuerySmsCommand(Application, _ServiceManager, _ConfigCollection);
             query.SecurityConfig = SecurityConfig;
+            // The query texts its own errors, such as too many values, to the same sender.
+            query.MobilePhoneNumber = this.MobilePhoneNumber;
             query.OperationCommand = this.OperationCommand;
             query.OperationParatmeters = this.OperationParatmeters;
             // Subscribed before Execute so that a completion raised during the call is not missed.

@@ -1,0 +1,99 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Threading;
+using Xunit;
+
+namespace Microsoft.Crm.Sms.Tests
+{
+    /// <summary>
+    /// New, query and update commands through EmailHandler against the CRM server stand-in.
+    /// </summary>
+    public class ServerCommandTests : AddinTest
+    {
+        public ServerCommandTests()
+        {
+            StartServer();
+        }
+
+        [Fact]
+        public void NewCommandCreatesTheRecord()
+        {
+            Assert.Equal(strings.Sms_NewSucceed, Ask("add f:Ann,l:Lee,m:5550111"));
+            Assert.Equal("Ann,Lee,5550111", Ask("find Lee"));
+        }
+
+        [Fact]
+        public void QueryAnswersOneRecordAPreviewOrNone()
+        {
+            Ask("add f:Ann,l:Lee,m:5550111");
+            Ask("add f:Bob,l:Leeds,m:5550112");
+            Ask("add f:Cy,l:Moss,m:5550113");
+
+            Assert.Equal("Cy,Moss,5550113", Ask("find moss"));
+            Assert.Equal("[1/2]Ann,Lee,5550111;[2/2]Bob,Leeds,5550112;", Ask("find Lee"));
+            Assert.Equal("Bob,Leeds,5550112", Ask("2"));
+            Assert.Equal(strings.Sms_RecordNumberError, Ask("3"));
+            Assert.Equal(strings.Sms_NoRecordFount, Ask("find Nobody"));
+            Assert.Equal(strings.Sms_ParamsError + "find Lee", Ask("find Lee,Ann"));
+        }
+
+        [Fact]
+        public void LongPreviewsShowOnlyTheFirstColumn()
+        {
+            Config.RuntimeConfig.LimitedPageCountPreviewSms = 1;
+            Ask("add f:Ann,l:Lee,m:5550111");
+            Ask("add f:Bob,l:Leeds,m:5550112");
+            Ask("add f:Cy,l:Leeman,m:5550113");
+            Assert.Equal(string.Format(strings.Sms_FoundNReords, 3) + "1)Ann;2)Bob;3)Cy;", Ask("find Lee"));
+        }
+
+        [Fact]
+        public void UpdateChangesTheOneMatchOrAsksWhich()
+        {
+            Ask("add f:Ann,l:Lee,m:5550111");
+            Assert.Equal(strings.Sms_UpdateSucceed, Ask("phone Lee m:5550199"));
+            Assert.Equal("Ann,Lee,5550199", Ask("find Lee"));
+
+            Ask("add f:Bob,l:Leeds,m:5550112");
+            Assert.Equal(string.Format(strings.Sms_WhichToUpdate, 2) + "[1/2]5550199;[2/2]5550112;", Ask("phone Lee m:5550177"));
+            Assert.Equal(strings.Sms_UpdateSucceed, Ask("2"));
+            Assert.Equal("[1/2]Ann,Lee,5550199;[2/2]Bob,Leeds,5550177;", Ask("find Lee"));
+            Assert.Equal(strings.Sms_ParamsError + "phone Lee m:5550199", Ask("phone Lee x:1"));
+        }
+
+        [Fact]
+        public void ServerFaultsComeBackAsTheText()
+        {
+            Config.QueryConfig[0].Returns.Add("birthday");
+            Assert.Equal("The entity contact has no attribute birthday.", Ask("find Lee"));
+            Config.NewConfig[0].EntityName = "lead";
+            Assert.Equal("The server has no entity lead.", Ask("add f:Ann"));
+        }
+
+        [Fact]
+        public void MetadataComesFromTheServersDataFile()
+        {
+            MetadataServiceManager metadata = new MetadataServiceManager();
+            metadata.RuntimeConfig = Config.RuntimeConfig;
+            Assert.Equal(new[] { "contact", "phonecall", "systemuser" }, metadata.RetrieveEntities().Select(e => e.Name));
+            EntityAttributeItem mobile = metadata.RetrieveAttributes("Contact").Single(a => a.Name == "mobilephone");
+            Assert.Equal("String", mobile.DataTypeName);
+            Assert.True(mobile.ValidForNew && mobile.ValidForQuery && mobile.ValidForUpdate);
+            Assert.Throws<ArgumentNullException>(() => metadata.RetrieveAttributesAsync(""));
+
+            Collection<EntityItem> entities = null;
+            Collection<EntityAttributeItem> attributes = null;
+            Exception error = null;
+            metadata.RetrieveEntitiesCompleted += (s, e) => entities = e.Result;
+            metadata.RetrieveAttributesCompleted += (s, e) => { if (e.Error != null) error = e.Error; else attributes = e.Result; };
+            metadata.RetrieveEntitiesAsync();
+            metadata.RetrieveAttributesAsync("phonecall", "phonecall");
+            metadata.RetrieveAttributesAsync("lead", "lead");
+            for (int i = 0; i < 100 && (entities == null || attributes == null || error == null); i++) Thread.Sleep(100);
+            Assert.Equal(3, entities.Count);
+            Assert.Equal("PartyList", attributes.Single(a => a.Name == "from").DataTypeName);
+            Assert.Equal("The server has no entity lead.", error.Message);
+        }
+    }
+}
