@@ -61,6 +61,19 @@ namespace Microsoft.Crm.Sms {
             }
             this.Application = application;
         }
+        public void CreateCommandBar() {
+            Microsoft.Office.Core.CommandBars commandBars = this.Application.ActiveExplorer().CommandBars;
+            this._CommandBar = commandBars.Add(this.ToolbarName, Microsoft.Office.Core.MsoBarPosition.msoBarTop, false, true);
+            this._Button = ((Microsoft.Office.Core.CommandBarButton)(this._CommandBar.Controls.Add(Microsoft.Office.Core.MsoControlType.msoControlButton, System.Type.Missing, System.Type.Missing, System.Type.Missing, true)));
+            this._Button.Caption = this.ButtonCaption;
+            this._Button.Tag = this.ButtonTag;
+            this._Button.Click += new Microsoft.Office.Core._CommandBarButtonEvents_ClickEventHandler(this.OnButtonClick);
+        }
+        private void OnButtonClick(Microsoft.Office.Core.CommandBarButton Ctrl, ref bool CancelDefault) {
+            if ((this.ButtonClick != null)) {
+                this.ButtonClick(Ctrl, ref CancelDefault);
+            }
+        }
         public void LoadCommandBarSettings(ToolbarConfigItem toolbarConfig) {
             if ((toolbarConfig == null)) {
                 throw new System.ArgumentNullException("toolbarConfig");
