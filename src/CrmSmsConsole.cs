@@ -233,9 +233,9 @@ namespace Microsoft.Crm.Sms
             else
                 last = runtimeConfig.LastInboundSmsActivityTime;
 
-            // Starts at DateTime.MinValue and rises to the newest CreationTime handled in this
-            // scan.
-            DateTime latest = new DateTime();
+            // Starts at the last mark and rises to the newest CreationTime handled in this scan, so
+            // a scan that finds nothing new keeps the mark where it was.
+            DateTime latest = last;
 
             // The en-US "g" format keeps the Restrict filter independent of the user's culture. It
             // drops seconds, though: a mark at 14:07:45 becomes "2:07 PM", so items from 14:07:00

@@ -78,6 +78,7 @@ namespace Microsoft.Office.Interop.Outlook
         DateTime CreationTime { get; }
         PropertyAccessor PropertyAccessor { get; }
         void Send();
+        void Delete();
     }
 
     public interface MailItem : _MailItem

@@ -134,8 +134,17 @@ namespace Microsoft.Crm.Sms.Tests
         protected string[] Replies(int count)
         {
             Items sent = Folder(OlDefaultFolders.olFolderSentMail).Items;
-            for (int i = 0; i < 100 && sent.Count < count; i++) Thread.Sleep(100);
+            WaitFor(() => sent.Count >= count);
             return sent.Cast<MailItem>().Select(m => m.Body).ToArray();
+        }
+
+        /// <summary>
+        /// Whether the condition holds within ten seconds.
+        /// </summary>
+        protected static bool WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 100 && !condition(); i++) Thread.Sleep(100);
+            return condition();
         }
 
         protected MAPIFolder Folder(OlDefaultFolders folder)

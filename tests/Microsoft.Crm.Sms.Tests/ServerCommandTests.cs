@@ -1,7 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Threading;
 using Xunit;
 
 namespace Microsoft.Crm.Sms.Tests
@@ -90,7 +89,7 @@ namespace Microsoft.Crm.Sms.Tests
             metadata.RetrieveEntitiesAsync();
             metadata.RetrieveAttributesAsync("phonecall", "phonecall");
             metadata.RetrieveAttributesAsync("lead", "lead");
-            for (int i = 0; i < 100 && (entities == null || attributes == null || error == null); i++) Thread.Sleep(100);
+            WaitFor(() => entities != null && attributes != null && error != null);
             Assert.Equal(3, entities.Count);
             Assert.Equal("PartyList", attributes.Single(a => a.Name == "from").DataTypeName);
             Assert.Equal("The server has no entity lead.", error.Message);
