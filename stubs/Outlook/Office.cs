@@ -1,9 +1,7 @@
 // Stand-in for Office's command bars (Microsoft.Office.Core) as Outlook's explorer shows them:
-// Outlook can't be had here. One bar holds its buttons in memory; Execute plays a click.
+// Outlook can't be had here. Bars and their buttons are kept in memory.
 namespace Microsoft.Office.Core
 {
-    using System.Collections.Generic;
-
     public enum MsoBarPosition { msoBarLeft = 0, msoBarTop = 1, msoBarRight = 2, msoBarBottom = 3, msoBarFloating = 4, msoBarPopup = 5, msoBarMenuBar = 6 }
 
     public enum MsoControlType { msoControlButton = 1 }
@@ -17,7 +15,6 @@ namespace Microsoft.Office.Core
 
     public interface CommandBar
     {
-        string Name { get; }
         MsoBarPosition Position { get; set; }
         int RowIndex { get; set; }
         int Top { get; set; }
@@ -35,7 +32,6 @@ namespace Microsoft.Office.Core
     {
         string Caption { get; set; }
         string Tag { get; set; }
-        void Execute();
     }
 
     public interface CommandBarButton : CommandBarControl
@@ -45,27 +41,19 @@ namespace Microsoft.Office.Core
 
     public class CommandBarsClass : CommandBars
     {
-        private readonly List<CommandBar> _Bars = new List<CommandBar>();
-
         public CommandBar Add(object Name, object Position, object MenuBar, object Temporary)
         {
-            CommandBarClass bar = new CommandBarClass((string)Name, (MsoBarPosition)Position);
-            _Bars.Add(bar);
-            return bar;
+            return new CommandBarClass((MsoBarPosition)Position);
         }
     }
 
     public class CommandBarClass : CommandBar, CommandBarControls
     {
-        private readonly List<CommandBarControl> _Controls = new List<CommandBarControl>();
-
-        public CommandBarClass(string name, MsoBarPosition position)
+        public CommandBarClass(MsoBarPosition position)
         {
-            Name = name;
             Position = position;
         }
 
-        public string Name { get; private set; }
         public MsoBarPosition Position { get; set; }
         public int RowIndex { get; set; }
         public int Top { get; set; }
@@ -76,24 +64,18 @@ namespace Microsoft.Office.Core
 
         public CommandBarControl Add(object Type, object Id, object Parameter, object Before, object Temporary)
         {
-            CommandBarButtonClass button = new CommandBarButtonClass();
-            _Controls.Add(button);
-            return button;
+            return new CommandBarButtonClass();
         }
     }
 
     public class CommandBarButtonClass : CommandBarButton
     {
+        // Nobody clicks here: the add-in's handler is kept, and never called.
+#pragma warning disable CS0067
         public event _CommandBarButtonEvents_ClickEventHandler Click;
+#pragma warning restore CS0067
 
         public string Caption { get; set; }
         public string Tag { get; set; }
-
-        public void Execute()
-        {
-            bool cancelDefault = false;
-            _CommandBarButtonEvents_ClickEventHandler handler = Click;
-            if (handler != null) handler(this, ref cancelDefault);
-        }
     }
 }

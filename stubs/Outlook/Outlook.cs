@@ -87,7 +87,6 @@ namespace Microsoft.Office.Interop.Outlook
 
     public interface ContactItem
     {
-        string EntryID { get; }
         string User1 { get; set; }
         string FirstName { get; set; }
         string LastName { get; set; }
@@ -260,11 +259,10 @@ namespace Microsoft.Office.Interop.Outlook
 
         public IEnumerator GetEnumerator() { return Current.GetEnumerator(); }
 
+        /// <summary>A new mail item, filed in this folder.</summary>
         public object Add(object Type)
         {
-            OutlookItem item = (OlItemType)Type == OlItemType.olContactItem
-                ? (OutlookItem)new ContactItemClass(_Folder.Session)
-                : new MailItemClass(_Folder.Session);
+            MailItemClass item = new MailItemClass(_Folder.Session);
             item.File(_Folder);
             return item;
         }
