@@ -14,6 +14,7 @@ namespace Microsoft.Crm.Sms
     {
         private CrmServiceManager _ServiceManager;
         private CrmSmsContactFolder _ContactFolder;
+        private Guid _UserId;
 
         [CLSCompliant(false)]
         public _MailItem MailItem
@@ -54,7 +55,10 @@ namespace Microsoft.Crm.Sms
             if (contact == null) return;
 
             DynamicEntity contactParty = BuildParty(EntityName.contact, contact.ContactId, number);
-            DynamicEntity userParty = BuildParty(EntityName.systemuser, _ServiceManager.GetUserID(), null);
+            // The monitor reuses one command for a whole scan, so the user is asked for once.
+            if (_UserId == Guid.Empty)
+                _UserId = _ServiceManager.GetUserID();
+            DynamicEntity userParty = BuildParty(EntityName.systemuser, _UserId, null);
 
             DynamicEntity phoneCall = new DynamicEntity();
             phoneCall.Name = EntityName.phonecall.ToString();

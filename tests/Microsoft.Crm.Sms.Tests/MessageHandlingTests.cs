@@ -1,4 +1,3 @@
-using System.Linq;
 using Microsoft.Office.Interop.Outlook;
 using Xunit;
 
@@ -86,13 +85,15 @@ namespace Microsoft.Crm.Sms.Tests
             string[] parts = Replies(3);
             string text = strings.Sms_ListCommands + "find;phone;add;";
             Assert.Equal((text.Length + 9) / 10, parts.Length);
+            string joined = "";
             for (int i = 0; i < parts.Length; i++)
             {
                 string prefix = "(" + (i + 1) + "/" + parts.Length + ")";
                 Assert.StartsWith(prefix, parts[i]);
                 Assert.True(parts[i].Length - prefix.Length <= 10);
+                joined += parts[i].Substring(prefix.Length);
             }
-            Assert.Equal(text, string.Concat(parts.Select((p, i) => p.Substring(("(" + (i + 1) + "/" + parts.Length + ")").Length))));
+            Assert.Equal(text, joined);
         }
     }
 }
