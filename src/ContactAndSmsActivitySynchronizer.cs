@@ -15,6 +15,7 @@ namespace Microsoft.Crm.Sms
 
         private ConfigManager _Config;
         private bool _IsTracking;
+        private int _LastMinute;
 
         private Microsoft.Office.Interop.Outlook.Application _Application;
         [CLSCompliant(false)]
@@ -46,6 +47,7 @@ namespace Microsoft.Crm.Sms
             this._Config = ConfigManager.GetInstance();
 
             this._IsTracking = false;
+            this._LastMinute = DateTime.Now.Minute;
             this._Timer = new Timer();
 
             //timer threads: eg. start at 12:20:00, and end at 12:20:59
@@ -62,10 +64,12 @@ namespace Microsoft.Crm.Sms
                 TrackConfigItem track = this._Config.TrackConfig;
                 DateTime now = DateTime.Now;
 
-                // Daily jobs fire only on second 0 of the configured hour and minute, so each runs
-                // once per day.
-                if (now.Second == 0)
+                // Daily jobs fire on the first tick of the configured hour and minute, so each runs
+                // once per day, even when a late tick steps over second 0.
+                if (now.Minute != _LastMinute)
                 {
+                    _LastMinute = now.Minute;
+
                     //auto sync crm contacts
                     if (track.IsAutoGetCrmContacts)
                     {
@@ -151,7 +155,7 @@ namespace Microsoft.Crm.Sms
         public void Dispose()
         {
             this.Dispose(true);
-            GC.SuppressFinalize(true);
+            GC.SuppressFinalize(this);
         }
 
         #endregion

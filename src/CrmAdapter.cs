@@ -66,7 +66,7 @@ namespace Microsoft.Crm.Sms
             {
                 cnp = new CrmNumberProperty();
                 cnp.Name = propertyName;
-                Int32.TryParse(propertyValue, out convertedIntegerValue);
+                convertedIntegerValue = Int32.Parse(propertyValue);
                 cnp.Value = new CrmNumber();
                 cnp.Value.Value = convertedIntegerValue;
                 newProperty = cnp;
@@ -229,7 +229,7 @@ namespace Microsoft.Crm.Sms
                     else if (p is StateProperty)
                         result = ((StateProperty)p).Value;
                     else if (p is StatusProperty)
-                        result = ((StateProperty)p).Value;
+                        result = ((StatusProperty)p).Value.name;
                     else if (p is StringProperty)
                         result = ((StringProperty)p).Value;
                     else if (p is UniqueIdentifierProperty)

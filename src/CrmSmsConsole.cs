@@ -167,7 +167,8 @@ namespace Microsoft.Crm.Sms
         /// </summary>
         public void MonitorSms()
         {
-            lock (new object())
+            // Scans run one at a time: they read and move the same shared time marks.
+            lock (_MonitorLock)
             {
                 // Inbound runs before outbound. Each direction keeps its own time mark, so neither
                 // scan affects the other.
@@ -287,6 +288,7 @@ namespace Microsoft.Crm.Sms
             }
         }
 
+        private static readonly object _MonitorLock = new object();
         private _Application _Application;
         private CrmServiceManager _ServiceManager;
     }

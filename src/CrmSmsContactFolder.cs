@@ -131,8 +131,8 @@ namespace Microsoft.Crm.Sms
             // folder.
             ContactItem olContact = (ContactItem)this._Application.CreateItem(OlItemType.olContactItem);
 
-            // The readers parse User1 back with new Guid, which throws on any item in the folder
-            // whose User1 is missing or not a Guid.
+            // The readers parse User1 back with new Guid. Items whose User1 is empty, such as
+            // contacts the user adds by hand, are passed over.
             olContact.User1 = contact.ContactId.ToString();
             olContact.FirstName = contact.FirstName;
             olContact.LastName = contact.LastName;
@@ -168,7 +168,7 @@ namespace Microsoft.Crm.Sms
 
         /// <summary>
         /// Returns copies: changing them does not change the Outlook items. Items that are not
-        /// contacts, such as distribution lists, are skipped.
+        /// contacts, such as distribution lists, and contacts with no server id are skipped.
         /// </summary>
         public Collection<CrmSmsContact> GetContacts()
         {
@@ -176,7 +176,7 @@ namespace Microsoft.Crm.Sms
             foreach (object item in _Folder.Items)
             {
                 ContactItem itemContact = item as ContactItem;
-                if (itemContact != null)
+                if (itemContact != null && !string.IsNullOrEmpty(itemContact.User1))
                 {
                     CrmSmsContact contact = new CrmSmsContact();
                     contact.FirstName = itemContact.FirstName;
@@ -220,7 +220,7 @@ namespace Microsoft.Crm.Sms
                 foreach (object item in serachItems)
                 {
                     ContactItem contactItem = item as ContactItem;
-                    if (contactItem != null
+                    if (contactItem != null && !string.IsNullOrEmpty(contactItem.User1)
                         && PhoneNumberUtility.IsEquel(mobileTelephoneNumber, contactItem.MobileTelephoneNumber))
                     {
                         CurrentContact = contactItem;
@@ -283,14 +283,12 @@ namespace Microsoft.Crm.Sms
         /// </summary>
         private void OnGetRemoteContactsCompleted(GetContactsCompletedEventArgs e)
         {
-            if (e.UserState != _ObjectId) return;
+            // A failed sync leaves the folder as it was and does not raise SyncContactsCompleted.
+            if (e.UserState != _ObjectId || e.Error != null) return;
 
             // Finds the folder again, or recreates it if it has been removed since construction.
             _Folder = Create(_FolderName);
 
-            // The folder is cleared before e.Result is read. Reading Result rethrows any error
-            // from the background query, so a failed sync leaves the folder empty and does not
-            // raise SyncContactsCompleted.
             ClearContacts();
 
             Collection<CrmWebService.contact> contacts = e.Result;

@@ -351,6 +351,7 @@ namespace Microsoft.Crm.Sms
             }
 
             _SmsOperationCommand = null;
+            _SmsOperationType = SmsOperationType.None;
         }
 
         /// <summary>

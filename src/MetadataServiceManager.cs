@@ -274,9 +274,10 @@ namespace Microsoft.Crm.Sms
             // Ensure the web service has been initialized.
             EnsureInitialized();
 
-            // The name is lowercased with the current culture before the lookup.
+            // The name is lowercased with the invariant culture before the lookup, so a capital I
+            // stays an i whatever the user's culture.
             MdWS.EntityMetadata md = _MetadataService.RetrieveEntityMetadata(
-                entityName.ToLower(System.Globalization.CultureInfo.CurrentCulture),
+                entityName.ToLower(System.Globalization.CultureInfo.InvariantCulture),
                 MdWS.EntityFlags.IncludeAttributes);
 
             Collection<EntityAttributeItem> atts = new Collection<EntityAttributeItem>();
@@ -394,7 +395,7 @@ namespace Microsoft.Crm.Sms
         public void Dispose()
         {
             Dispose(true);
-            GC.SuppressFinalize(true);
+            GC.SuppressFinalize(this);
         }
         #endregion
         #endregion

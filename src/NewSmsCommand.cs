@@ -61,8 +61,19 @@ namespace Microsoft.Crm.Sms
             if (!base.IsServiceEnabled()) return;
 
             this._ConfigItem = GetNewConfig(base.OperationCommand, this._Collection);
+            if (this._ConfigItem == null) throw new InvalidOperationException(strings.Sms_OperationCommandError);
 
-            Dictionary<ParamItem, string> keyValues = GetValues(base.OperationParatmeters);
+            Dictionary<ParamItem, string> keyValues;
+            try
+            {
+                keyValues = GetValues(base.OperationParatmeters);
+            }
+            catch (Exception)
+            {
+                // A malformed pair, an unknown code or a repeated code gets the same reply as no
+                // pairs: the parameter error with the sample command.
+                keyValues = new Dictionary<ParamItem, string>();
+            }
 
             if (keyValues.Count == 0)
                 base.SendMessageBack(strings.Sms_ParamsError + this._ConfigItem.SampleCommand);
@@ -310,7 +321,7 @@ namespace Microsoft.Crm.Sms
         public void Dispose()
         {
             this.Dispose(true);
-            GC.SuppressFinalize(true);
+            GC.SuppressFinalize(this);
         }
 
         #endregion

@@ -61,8 +61,13 @@ namespace Microsoft.Crm.Sms
             {
                 RegistryKey myKey2 = myKey.OpenSubKey(s + "\\{0A4ACB56-D6D0-4F30-8024-562D31EC63FC}");
                 if (myKey2 != null)
+                {
+                    myKey2.Close();
+                    myKey.Close();
                     return true;
+                }
             }
+            myKey.Close();
             return false;
         }
 
@@ -80,12 +85,22 @@ namespace Microsoft.Crm.Sms
             // Ceiling of length over the limit, but at least one. With a limit of 70, 150
             // characters give 3 parts, and empty text still sends one empty message.
             int smsCount = length / limitLength + (length % limitLength > 0 || length == 0 ? 1 : 0);
+            // Several parts each keep room within the limit for the longest prefix, "(n/n)". A
+            // longer prefix can add parts, so the count is worked out again until it holds.
+            int partLength = limitLength;
+            int prefixLength = 0;
+            while (smsCount > 1 && prefixLength < 2 * smsCount.ToString(CultureInfo.CurrentCulture).Length + 3)
+            {
+                prefixLength = 2 * smsCount.ToString(CultureInfo.CurrentCulture).Length + 3;
+                partLength = limitLength - prefixLength;
+                smsCount = length / partLength + (length % partLength > 0 ? 1 : 0);
+            }
             for (int i = 0; i < smsCount; i++)
             {
-                int count = length - i * limitLength;
-                string partContent = (smsContent).Substring(i * limitLength, count < limitLength ? count : limitLength);
-                // Parts are numbered only when there are several, as in "(2/3)". The prefix is
-                // added after slicing.
+                int count = length - i * partLength;
+                string partContent = (smsContent).Substring(i * partLength, count < partLength ? count : partLength);
+                // Parts are numbered only when there are several, as in "(2/3)". The prefix fills
+                // the room kept for it.
                 if (smsCount > 1)
                 {
                     CultureInfo ci = Thread.CurrentThread.CurrentCulture;

@@ -41,8 +41,6 @@ namespace Microsoft.Crm.Sms
         {
             get { return _ConfigCollection; }
         }
-        private Dictionary<String, String> specialParams;
-
         #endregion
 
         #region Constructors
@@ -101,6 +99,7 @@ namespace Microsoft.Crm.Sms
         private void InvokeQuery(object userState)
         {
             _ConfigItem = GetConfigItem(this.OperationCommand, _ConfigCollection);
+            if (_ConfigItem == null) throw new InvalidOperationException(strings.Sms_OperationCommandError);
             string[] values = GetValues(this.OperationParatmeters);
             // More values than configured parameters are rejected, and the sample command is sent
             // back. Fewer values are allowed and are padded below.
@@ -109,9 +108,9 @@ namespace Microsoft.Crm.Sms
                 SendMessageBack(strings.Sms_ParamsError + _ConfigItem.SampleCommand);
                 return;
             }
-            // Kept in a field because FilterResult reads it when the worker finishes. The filter
-            // uses whatever the latest call stored here.
-            specialParams = GetSpecialParameters(_ConfigItem);
+            // Handed to the worker with the query, so FilterResult uses this call's values even when
+            // another query starts before this one finishes.
+            Dictionary<String, String> specialParams = GetSpecialParameters(_ConfigItem);
             Dictionary<String, String> queryParams = new Dictionary<string, string>();
             Collection<String> queryReturns = new Collection<string>();
             for (int i = 0, l = _ConfigItem.Parameters.Count; i < l; i++)
@@ -151,7 +150,7 @@ namespace Microsoft.Crm.Sms
             // arrive in QueryCompletedEventArgs.Error.
             try
             {
-                QueryAsnyc(_ConfigItem.EntityName, queryParams, paramReturnsArray, userState);
+                QueryAsnyc(_ConfigItem.EntityName, queryParams, paramReturnsArray, specialParams, userState);
             }
             catch (Exception ex)
             {
@@ -302,15 +301,15 @@ namespace Microsoft.Crm.Sms
         #region Query asynchronously
 
         private delegate void QueryAsyncEventHandler(string entityName, Dictionary<string, string> queryParams, 
-            string[] queryReturns, AsyncOperation asyncOp);
+            string[] queryReturns, Dictionary<string, string> specialParams, AsyncOperation asyncOp);
 
         private void QueryAsnyc(string entityName, Dictionary<string, string> queryParams, 
-            string[] queryReturns, Object userState)
+            string[] queryReturns, Dictionary<string, string> specialParams, Object userState)
         {
             // Build AsyncOperation for tracking duration and lifetime of asynchronous operation 
             AsyncOperation asyncOp = asyncDic.CreateAsyncTask(userState);
             QueryAsyncEventHandler queryAsync = new QueryAsyncEventHandler(QueryAsnycWorker);
-            queryAsync.BeginInvoke(entityName, queryParams, queryReturns, asyncOp, null, null);
+            queryAsync.BeginInvoke(entityName, queryParams, queryReturns, specialParams, asyncOp, null, null);
         }
 
         /// <summary>
@@ -318,7 +317,7 @@ namespace Microsoft.Crm.Sms
         /// completion step always runs and the task is always removed.
         /// </summary>
         private void QueryAsnycWorker(string entityName, Dictionary<string, string> queryParams,
-            string[] queryReturns, AsyncOperation asyncOp)
+            string[] queryReturns, Dictionary<string, string> specialParams, AsyncOperation asyncOp)
         {
             Exception ex = null;
             BusinessEntity[] queryResult = null;
@@ -335,20 +334,20 @@ namespace Microsoft.Crm.Sms
             QueryState state = new QueryState(queryResult, ex, asyncOp);
             // End the task. The asyncOp object is responsible 
             // for marshaling the call.
-            QueryCompletedOperation(state);
+            QueryCompletedOperation(state, specialParams);
         }
 
         /// <summary>
         /// Still on the worker thread. The task is removed from the dictionary before the result is
         /// posted to the caller's context.
         /// </summary>
-        private void QueryCompletedOperation(object operationState)
+        private void QueryCompletedOperation(object operationState, Dictionary<string, string> specialParams)
         {
             QueryState state = operationState as QueryState;
             AsyncOperation asyncOp = state.AsyncOp;
 
             // Filter the result by the special parameters.
-            BusinessEntity[] filteredEntities = FilterResult(state.Result);
+            BusinessEntity[] filteredEntities = FilterResult(state.Result, specialParams);
             Exception exception = state.Error;
             bool cancelled = false;
             
@@ -362,26 +361,28 @@ namespace Microsoft.Crm.Sms
         }
 
         /// <summary>
-        /// Keeps an entity when the special attribute's value contains the typed text, or when that
-        /// text is a wildcard. Each special parameter is checked against all results on its own. A
-        /// null result (after an error) and commands without special parameters pass through
-        /// unchanged.
+        /// Keeps an entity once when, for every special parameter, the attribute's value contains the
+        /// typed text or that text is a wildcard, as the conditions sent to the server must all
+        /// hold. A null result (after an error) and commands without special parameters pass
+        /// through unchanged.
         /// </summary>
-        private BusinessEntity[] FilterResult(BusinessEntity[] result)
+        private BusinessEntity[] FilterResult(BusinessEntity[] result, Dictionary<string, string> specialParams)
         {
             if (specialParams.Count > 0 && result != null)
             {
                 Collection<BusinessEntity> filterResult = new Collection<BusinessEntity>();
-                foreach (KeyValuePair<string, string> keyValuePair in specialParams)
+                foreach (BusinessEntity entity in result)
                 {
-                    foreach (BusinessEntity entity in result)
+                    bool matches = true;
+                    foreach (KeyValuePair<string, string> keyValuePair in specialParams)
                     {
                         string value = CrmAdapter.GetPropertyValue(entity, keyValuePair.Key);
-                        if (IsWildCard(keyValuePair.Value) || value.Contains(keyValuePair.Value))
+                        if (!IsWildCard(keyValuePair.Value) && !value.Contains(keyValuePair.Value))
                         {
-                            filterResult.Add(entity);
+                            matches = false;
                         }
                     }
+                    if (matches) filterResult.Add(entity);
                 }
                 BusinessEntity[] amendResult = new BusinessEntity[filterResult.Count];
                 filterResult.CopyTo(amendResult, 0);
@@ -435,7 +436,7 @@ namespace Microsoft.Crm.Sms
         public void Dispose()
         {
             Dispose(true);
-            GC.SuppressFinalize(true);
+            GC.SuppressFinalize(this);
         }
 
         #endregion

@@ -103,6 +103,9 @@ namespace Microsoft.Crm.Sms
             Int32.TryParse(OperationCommand, out operationNumber);
             if (operationNumber == 0)
             {
+                // The last results belong to the last named query, whose return columns go with
+                // them, so a new named query drops them.
+                _EntityCollection = null;
                 // Find operation item according to command, and exexute it.
                 _ConfigItem = GetConfigItem(OperationCommand, _ConfigCollection);
 

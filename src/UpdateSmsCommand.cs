@@ -133,8 +133,11 @@ namespace Microsoft.Crm.Sms
             int.TryParse(OperationCommand, out operationNumber);
             if(operationNumber == 0)
             {
+                // The last list belongs to the last named command, so a new one drops it.
+                _EntityCollection = null;
                 // Find operation item according to command, and exexute it.
                 _ConfigItem = GetConfigItem(OperationCommand, _Collection);
+                if (_ConfigItem == null) throw new InvalidOperationException(strings.Sms_OperationCommandError);
 
                 /*Query to get list of records to update*/                
                  InvokeQuery(); 
@@ -393,8 +396,11 @@ namespace Microsoft.Crm.Sms
                     throw new InvalidOperationException(strings.Sms_ParamsError + _ConfigItem.SampleCommand);
                 }
 
-                // Repeating a code yields the same ParamItem, so Add throws ArgumentException
-                // instead of the format message.
+                // Repeating a code yields the same ParamItem, which gets the format message too.
+                if (returns.ContainsKey(paraItem))
+                {
+                    throw new InvalidOperationException(strings.Sms_ParamsError + _ConfigItem.SampleCommand);
+                }
                 returns.Add(paraItem, paraValue);
             }
             return returns;
@@ -615,7 +621,7 @@ namespace Microsoft.Crm.Sms
         public void Dispose()
         {
             Dispose(true);
-            GC.SuppressFinalize(true);
+            GC.SuppressFinalize(this);
         }
         #endregion
 

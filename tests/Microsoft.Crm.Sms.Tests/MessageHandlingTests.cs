@@ -51,11 +51,14 @@ namespace Microsoft.Crm.Sms.Tests
             mail.Body = "help";
             Handler.Handle(stranger.EntryID + "," + mail.EntryID);
 
-            // Urgent stop is taken from any number; nothing else is.
+            // Urgent stop is taken from any number; nothing else is, not even a number after it.
             Assert.Equal(strings.Sms_ServiceStop, Ask("stop"));
+            MailItem number = Receive("+1 555 0199", "2");
+            Handler.Handle(number.EntryID);
             Assert.Single(Replies(1));
             Assert.True(stranger.UnRead);
             Assert.True(mail.UnRead);
+            Assert.True(number.UnRead);
         }
 
         [Fact]
@@ -72,8 +75,12 @@ namespace Microsoft.Crm.Sms.Tests
         [Fact]
         public void NewCommandWithoutCodeValuePairsGetsTheParameterError()
         {
-            Assert.Equal(strings.Sms_ParamsError, Ask("add Ann Lee"));
-            Assert.Equal(strings.Sms_ParamsError, Ask("add x:Ann"));
+            string error = strings.Sms_ParamsError + "add f:Ann,l:Lee,m:5550111";
+            Assert.Equal(error, Ask("add Ann Lee"));
+            Assert.Equal(error, Ask("add x:Ann"));
+            Assert.Equal(error, Ask("add f:Ann,f:Bob"));
+            // A record number means nothing to a new command.
+            Assert.Equal(strings.Sms_OperationCommandError, Ask("2"));
         }
 
         [Fact]
@@ -82,15 +89,16 @@ namespace Microsoft.Crm.Sms.Tests
             Config.RuntimeConfig.LimitedCharCountPerSms = 10;
             Handler.Handle(Receive(UserNumber, "help").EntryID);
 
+            // Each part, its "(i/n)" prefix included, keeps within the limit.
             string[] parts = Replies(3);
             string text = strings.Sms_ListCommands + "find;phone;add;";
-            Assert.Equal((text.Length + 9) / 10, parts.Length);
+            Assert.Equal((text.Length + 4) / 5, parts.Length);
             string joined = "";
             for (int i = 0; i < parts.Length; i++)
             {
                 string prefix = "(" + (i + 1) + "/" + parts.Length + ")";
                 Assert.StartsWith(prefix, parts[i]);
-                Assert.True(parts[i].Length - prefix.Length <= 10);
+                Assert.True(parts[i].Length <= 10);
                 joined += parts[i].Substring(prefix.Length);
             }
             Assert.Equal(text, joined);

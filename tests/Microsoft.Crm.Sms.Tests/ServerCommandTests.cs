@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.ObjectModel;
 using System.Linq;
+using Microsoft.Crm.Sms.CrmWebService;
 using Xunit;
 
 namespace Microsoft.Crm.Sms.Tests
@@ -38,6 +40,78 @@ namespace Microsoft.Crm.Sms.Tests
         }
 
         [Fact]
+        public void PicklistValuesMustAllHoldForTheirOwnQuery()
+        {
+            Contact("Ann", "Male", "Single");
+            Contact("Bob", "Male", "Married");
+            Contact("Cy", "Female", "Single");
+            QueryConfigItem kind = new QueryConfigItem();
+            kind.Command = "kind";
+            kind.EntityName = "contact";
+            kind.Parameters.Add(new EntityAttributeItem("gendercode", "Gender", "Picklist"));
+            kind.Parameters.Add(new EntityAttributeItem("familystatuscode", "Marital Status", "Picklist"));
+            kind.Returns.Add("firstname");
+            Config.QueryConfig.Add(kind);
+            Assert.Equal("Ann", Ask("kind Male,Single"));
+
+            // Two queries of one command at once each filter by their own values.
+            QuerySmsCommand query = new QuerySmsCommand(Outlook, Manager, Config.QueryConfig);
+            query.SecurityConfig = Config.SecurityConfig;
+            query.OperationCommand = "kind";
+            ConcurrentDictionary<object, string> found = new ConcurrentDictionary<object, string>();
+            query.ExecuteCompleted += (s, e) => found[e.UserState] = string.Join(";", e.Result.Select(c => CrmAdapter.GetPropertyValue(c, "firstname")));
+            query.OperationParatmeters = "Male";
+            query.Execute("male");
+            query.OperationParatmeters = "Female";
+            query.Execute("female");
+            Assert.True(WaitFor(() => found.Count == 2));
+            Assert.Equal("Ann;Bob", found["male"]);
+            Assert.Equal("Cy", found["female"]);
+        }
+
+        [Fact]
+        public void StatusValuesReadAsTheirName()
+        {
+            DynamicEntity call = new DynamicEntity();
+            call.Properties = new Property[] { new StatusProperty { Name = "statuscode", Value = new Status { name = "Made" } } };
+            Assert.Equal("Made", CrmAdapter.GetPropertyValue(call, "statuscode"));
+        }
+
+        [Fact]
+        public void CommandWordsWithNoConfiguredItemAreRefused()
+        {
+            // Commands made by hand and reused, as the handler names only configured words. A word
+            // a command doesn't know drops the records of its last list.
+            Ask("add f:Ann,l:Lee,m:5550111");
+            Ask("add f:Bob,l:Leeds,m:5550112");
+            UpdateSmsCommand update = new UpdateSmsCommand(Outlook, Manager, Config.UpdateConfig);
+            update.SecurityConfig = Config.SecurityConfig;
+            update.MobilePhoneNumber = UserNumber;
+            update.OperationCommand = "phone";
+            update.OperationParatmeters = "Lee m:5550199";
+            update.Execute();
+            Assert.StartsWith(string.Format(strings.Sms_WhichToUpdate, 2), Replies(3).Last());
+            update.OperationCommand = "nothing";
+            Assert.Equal(strings.Sms_OperationCommandError, Assert.Throws<InvalidOperationException>(() => update.Execute()).Message);
+            update.OperationCommand = "2";
+            update.Execute();
+            Assert.Equal(strings.Sms_RecordNumberError, Replies(4).Last());
+
+            QuerySmsCommandProxy query = new QuerySmsCommandProxy(Outlook, Manager, Config.QueryConfig);
+            query.SecurityConfig = Config.SecurityConfig;
+            query.MobilePhoneNumber = UserNumber;
+            query.OperationCommand = "find";
+            query.OperationParatmeters = "Leeds";
+            query.Execute();
+            Assert.Equal("Bob,Leeds,5550112", Replies(5).Last());
+            query.OperationCommand = "nothing";
+            Assert.Equal(strings.Sms_OperationCommandError, Assert.Throws<InvalidOperationException>(() => query.Execute()).Message);
+            query.OperationCommand = "1";
+            query.Execute();
+            Assert.Equal(strings.Sms_RecordNumberError, Replies(6).Last());
+        }
+
+        [Fact]
         public void LongPreviewsShowOnlyTheFirstColumn()
         {
             Config.RuntimeConfig.LimitedPageCountPreviewSms = 1;
@@ -59,6 +133,7 @@ namespace Microsoft.Crm.Sms.Tests
             Assert.Equal(strings.Sms_UpdateSucceed, Ask("2"));
             Assert.Equal("[1/2]Ann,Lee,5550199;[2/2]Bob,Leeds,5550177;", Ask("find Lee"));
             Assert.Equal(strings.Sms_ParamsError + "phone Lee m:5550199", Ask("phone Lee x:1"));
+            Assert.Equal(strings.Sms_ParamsError + "phone Lee m:5550199", Ask("phone Lee m:1,m:2"));
         }
 
         [Fact]
@@ -93,6 +168,24 @@ namespace Microsoft.Crm.Sms.Tests
             Assert.Equal(3, entities.Count);
             Assert.Equal("PartyList", attributes.Single(a => a.Name == "from").DataTypeName);
             Assert.Equal("The server has no entity lead.", error.Message);
+        }
+
+        /// <summary>
+        /// Creates a contact with picklist values on the server, which text commands can't.
+        /// </summary>
+        private void Contact(string firstName, string gender, string familyStatus)
+        {
+            DynamicEntity contact = new DynamicEntity();
+            contact.Name = "contact";
+            contact.Properties = new Property[]
+            {
+                new StringProperty { Name = "firstname", Value = firstName },
+                new PicklistProperty { Name = "gendercode", Value = new Picklist { name = gender } },
+                new PicklistProperty { Name = "familystatuscode", Value = new Picklist { name = familyStatus } },
+            };
+            CreateRequest request = new CreateRequest();
+            request.Target = new TargetCreateDynamic { Entity = contact };
+            using (CrmService service = Manager.Service) service.Execute(request);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using Microsoft.Crm.Sms.CrmWebService;
 using Microsoft.Office.Interop.Outlook;
 using Xunit;
@@ -11,9 +12,11 @@ namespace Microsoft.Crm.Sms.Tests
     /// </summary>
     public class TrackingTests : AddinTest
     {
+        private readonly CrmServer.Server _CrmServer;
+
         public TrackingTests()
         {
-            StartServer();
+            _CrmServer = StartServer();
             Ask("add f:Ann,l:Lee,m:5550111");
         }
 
@@ -28,10 +31,30 @@ namespace Microsoft.Crm.Sms.Tests
 
             CrmSmsContact ann = folder.GetContacts().Single();
             Assert.Equal("Lee", ann.LastName);
-            Assert.Equal(1, Folder(OlDefaultFolders.olFolderContacts).Folders[strings.CrmContactFolderName].Items.Count);
+            MAPIFolder mirror = Folder(OlDefaultFolders.olFolderContacts).Folders[strings.CrmContactFolderName];
+            Assert.Equal(1, mirror.Items.Count);
+
+            // A contact the user adds by hand has no server id and is passed over.
+            ContactItem own = (ContactItem)Outlook.CreateItem(OlItemType.olContactItem);
+            own.FirstName = "Dee";
+            own.MobileTelephoneNumber = "5550144";
+            own.Save();
+            own.Move(mirror);
+            Assert.Single(folder.GetContacts());
+            Assert.Null(folder.GetContact("5550144"));
             Assert.Equal("Ann", folder.GetContact("+1 555-0111").FirstName);
             Assert.Equal("5550111", folder.GetContact(ann.ContactId).MobileTelephoneNumber);
             Assert.Null(folder.GetContact("5550999"));
+
+            // A sync that fails keeps the mirrored contacts and throws nothing where it completes.
+            _CrmServer.Dispose();
+            CatchingContext context = new CatchingContext();
+            SynchronizationContext.SetSynchronizationContext(context);
+            new CrmSmsContactFolder(Outlook, Manager).SyncContacts();
+            SynchronizationContext.SetSynchronizationContext(null);
+            Assert.True(context.Posted.WaitOne(10000));
+            Assert.Null(context.Thrown);
+            Assert.Equal(2, mirror.Items.Count);
 
             CrmSmsContact cy = new CrmSmsContact();
             cy.ContactId = Guid.NewGuid();
@@ -55,9 +78,13 @@ namespace Microsoft.Crm.Sms.Tests
             Receive("5550999", "Hello from nobody");
             new OmsAdapter(Outlook).SendShortMessage(null, "5550111", "Hi Ann");
 
+            // Two scans at once, and one after them, record each text once.
             SmsActivityMonitor monitor = new SmsActivityMonitor(Outlook, Manager);
-            monitor.MonitorSms();
-            monitor.MonitorSms();
+            int done = 0;
+            monitor.MonitorSmsCompleted += (s, e) => Interlocked.Increment(ref done);
+            monitor.MonitorSmsAsync();
+            monitor.MonitorSmsAsync();
+            Assert.True(WaitFor(() => done == 2));
             monitor.MonitorSms();
 
             DynamicEntity[] calls = PhoneCalls();
@@ -91,7 +118,6 @@ namespace Microsoft.Crm.Sms.Tests
             Mirror(folder);
             Ask("add f:Cy,l:Moss,m:5550113");
             Receive("5550111", "Hello from Ann");
-            DateTime minute = SyncAtNextMinute();
             Config.TrackConfig.IsAutoGetCrmContacts = true;
             Config.TrackConfig.IsTrackInstantly = true;
             Config.RuntimeConfig.AddinEnalbed = false;
@@ -105,17 +131,24 @@ namespace Microsoft.Crm.Sms.Tests
                 Assert.Empty(PhoneCalls());
 
                 // The timer ticks about once a second and may step over a second, so a tick that
-                // should track can come ten seconds late, and the set minute can be missed once.
+                // should track can come ten seconds late.
                 Config.RuntimeConfig.AddinEnalbed = true;
                 Assert.True(RunUntil(() => PhoneCalls().Length == 1, TimeSpan.FromSeconds(21)));
-                bool mirrored = RunUntil(() => folder.GetContacts().Count == 2, TimeSpan.FromSeconds(70));
-                if (!mirrored)
+
+                // Ticks held up past second 0 of the set minute still start the sync in it.
+                DateTime minute = SyncAtNextMinute();
+                System.Windows.Forms.Timer hold = new System.Windows.Forms.Timer();
+                hold.Interval = 100;
+                hold.Tick += (s, e) =>
                 {
-                    minute = SyncAtNextMinute();
-                    mirrored = RunUntil(() => folder.GetContacts().Count == 2, TimeSpan.FromSeconds(70));
-                }
-                Assert.True(mirrored);
-                Assert.True(DateTime.Now >= minute);
+                    if (DateTime.Now < minute.AddSeconds(-1)) return;
+                    hold.Stop();
+                    Thread.Sleep(minute.AddSeconds(2) - DateTime.Now);
+                };
+                hold.Start();
+                Assert.True(RunUntil(() => folder.GetContacts().Count == 2, TimeSpan.FromSeconds(70)));
+                hold.Dispose();
+                Assert.True(DateTime.Now >= minute && DateTime.Now < minute.AddMinutes(1));
             }
         }
 
@@ -176,6 +209,22 @@ namespace Microsoft.Crm.Sms.Tests
         private DateTime Newest(OlDefaultFolders folder)
         {
             return Folder(folder).Items.Cast<MailItem>().Max(m => m.CreationTime);
+        }
+
+        /// <summary>
+        /// Runs each posted completion at once, and keeps what it throws.
+        /// </summary>
+        private class CatchingContext : SynchronizationContext
+        {
+            public readonly ManualResetEvent Posted = new ManualResetEvent(false);
+            public Exception Thrown;
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                try { d(state); }
+                catch (Exception ex) { Thrown = ex; }
+                Posted.Set();
+            }
         }
     }
 }
