@@ -71,9 +71,7 @@ namespace Microsoft.Crm.Sms {
                     values = this._QueryParameterSupportTypes;
                     break;
             }
-            string value;
-            foreach (string tempLoopVar_value in values) {
-                value = tempLoopVar_value;
+            foreach (string value in values) {
                 if ((value == attributeTypeName)) return true;
             }
             return false;

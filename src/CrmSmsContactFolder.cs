@@ -99,7 +99,7 @@ namespace Microsoft.Crm.Sms
             MAPIFolder folder = null;
             try
             {
-                folder = parentFolder.Folders[folderName] as MAPIFolder;
+                folder = parentFolder.Folders[folderName];
             }
             catch
             { }

@@ -185,7 +185,7 @@ namespace Microsoft.Crm.Sms
                 _SmsText = GetSmsText(_MailItem.Body, _MatchingString);
                 _SmsOperationParameters = GetOperationParameters(_SmsText);
 
-                if ((int)_SmsOperationType < (int)SmsOperationType.New)
+                if (_SmsOperationType < SmsOperationType.New)
                 {
                     if (_SmsOperationCommand.ToLower(CultureInfo.CurrentCulture) == _SmsText.ToLower(CultureInfo.CurrentCulture))
                     {

@@ -78,16 +78,14 @@ namespace Microsoft.Crm.Sms {
             if ((toolbarConfig == null)) {
                 throw new System.ArgumentNullException("toolbarConfig");
             }
-            Microsoft.Office.Core.MsoBarPosition barPosition = ((Microsoft.Office.Core.MsoBarPosition)(toolbarConfig.CommandBarPosition));
-            this._CommandBar.Position = barPosition;
-            int rowIndex = System.Convert.ToInt32(toolbarConfig.CommandBarRowIndex);
+            this._CommandBar.Position = ((Microsoft.Office.Core.MsoBarPosition)(toolbarConfig.CommandBarPosition));
+            int rowIndex = toolbarConfig.CommandBarRowIndex;
             this._CommandBar.RowIndex = ((rowIndex != 0) ? rowIndex : 1);
-            int top = System.Convert.ToInt32(toolbarConfig.CommandBarTop);
+            int top = toolbarConfig.CommandBarTop;
             this._CommandBar.Top = ((top != 0) ? top : 100);
-            int left = System.Convert.ToInt32(toolbarConfig.CommandBarLeft);
+            int left = toolbarConfig.CommandBarLeft;
             this._CommandBar.Left = ((left != 0) ? left : 100);
-            bool visible = System.Convert.ToBoolean(toolbarConfig.CommandBarVisible);
-            this._CommandBar.Visible = visible;
+            this._CommandBar.Visible = toolbarConfig.CommandBarVisible;
         }
         public void SaveCommandBarSettings(ToolbarConfigItem toolbarConfig) {
             if ((toolbarConfig == null)) {

@@ -23,9 +23,7 @@ namespace Microsoft.Crm.Sms {
             System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(PhoneNumberUtility._MobilePhoneNumberRegularExpression);
             System.Text.RegularExpressions.MatchCollection matchs = regex.Matches(value);
             System.Collections.ObjectModel.Collection<string> phoneNumbers = new System.Collections.ObjectModel.Collection<string>();
-            System.Text.RegularExpressions.Match match;
-            foreach (System.Text.RegularExpressions.Match tempLoopVar_match in matchs) {
-                match = tempLoopVar_match;
+            foreach (System.Text.RegularExpressions.Match match in matchs) {
                 phoneNumbers.Add(match.Value);
             }
             return phoneNumbers;
