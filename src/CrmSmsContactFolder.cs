@@ -406,12 +406,12 @@ namespace Microsoft.Crm.Sms
         private void GetRemoteContactsCompletedOperation(object operationState)
         {
             // Extract the result from the operationState.
-            GetContactsState giveMeContactsCompletedState = operationState as GetContactsState;
+            GetContactsState state = operationState as GetContactsState;
 
             // Finish the asynchronous operation.
-            AsyncOperation asyncOp = giveMeContactsCompletedState.AsyncOp;
+            AsyncOperation asyncOp = state.AsyncOp;
             GetContactsCompletedEventArgs eventArgs = new GetContactsCompletedEventArgs(
-                giveMeContactsCompletedState.Result, giveMeContactsCompletedState.Error, false, asyncOp.UserSuppliedState);
+                state.Result, state.Error, false, asyncOp.UserSuppliedState);
             asyncDic.RemoveAsyncTask(asyncOp);
             // PostOperationCompleted marshals the callback to the captured context and ends the
             // operation. The AsyncOperation must not be posted to again after this.

@@ -318,34 +318,34 @@ namespace Microsoft.Crm.Sms
                 }
             }
 
-            foreach (QueryConfigItem queryConfigItemTemp in _ConfigManager.QueryConfig)
+            foreach (QueryConfigItem queryConfigItem in _ConfigManager.QueryConfig)
             {
-                if (!string.IsNullOrEmpty(queryConfigItemTemp.Command) &&
-                    lowerCaseMessageBody.Contains(queryConfigItemTemp.Command.ToLower(CultureInfo.CurrentCulture) + " "))
+                if (!string.IsNullOrEmpty(queryConfigItem.Command) &&
+                    lowerCaseMessageBody.Contains(queryConfigItem.Command.ToLower(CultureInfo.CurrentCulture) + " "))
                 {
                     _SmsOperationType = SmsOperationType.Query;
-                    _SmsOperationCommand = queryConfigItemTemp.Command;
+                    _SmsOperationCommand = queryConfigItem.Command;
                     return;
                 }
             }
-            foreach (UpdateConfigItem queryConfigItemTemp in _ConfigManager.UpdateConfig)
+            foreach (UpdateConfigItem updateConfigItem in _ConfigManager.UpdateConfig)
             {
-                if (!string.IsNullOrEmpty(queryConfigItemTemp.Command) &&
-                    lowerCaseMessageBody.Contains(queryConfigItemTemp.Command.ToLower(CultureInfo.CurrentCulture) + " "))
+                if (!string.IsNullOrEmpty(updateConfigItem.Command) &&
+                    lowerCaseMessageBody.Contains(updateConfigItem.Command.ToLower(CultureInfo.CurrentCulture) + " "))
                 {
                     _SmsOperationType = SmsOperationType.Update;
-                    _SmsOperationCommand = queryConfigItemTemp.Command;
+                    _SmsOperationCommand = updateConfigItem.Command;
                     return;
                 }
             }
 
-            foreach (NewConfigItem queryConfigItemTemp in _ConfigManager.NewConfig)
+            foreach (NewConfigItem newConfigItem in _ConfigManager.NewConfig)
             {
-                if (!string.IsNullOrEmpty(queryConfigItemTemp.Command) &&
-                    lowerCaseMessageBody.Contains(queryConfigItemTemp.Command.ToLower(CultureInfo.CurrentCulture) + " "))
+                if (!string.IsNullOrEmpty(newConfigItem.Command) &&
+                    lowerCaseMessageBody.Contains(newConfigItem.Command.ToLower(CultureInfo.CurrentCulture) + " "))
                 {
                     _SmsOperationType = SmsOperationType.New;
-                    _SmsOperationCommand = queryConfigItemTemp.Command;
+                    _SmsOperationCommand = newConfigItem.Command;
                     return;
                 }
             }

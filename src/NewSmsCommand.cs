@@ -147,13 +147,13 @@ namespace Microsoft.Crm.Sms
                 string key = k.Substring(0, index);
                 string value = k.Substring(index + 1);
 
-                ParamItem j = this.GetParamItem(key);
-                if (j == null)
+                ParamItem paramItem = this.GetParamItem(key);
+                if (paramItem == null)
                     throw new InvalidOperationException(strings.Sms_ParamsError);
 
                 // A code given twice makes Add throw ArgumentException instead of the parameter
                 // error.
-                colMaping.Add(j, value);
+                colMaping.Add(paramItem, value);
             }
 
             return colMaping;
